@@ -368,6 +368,7 @@ public class ManagerGameBase : MonoBehaviour
                     GlobalGame.TIME = GameObject.Find("ManagerGame").GetComponent<ManagerGame>().time;
 
                     GameServicesScript.submitScore(GlobalGame.max_ravers);
+                    PlayerPrefs.SetInt(GlobalGame.PREF_TIMES_PLAY, PlayerPrefs.GetInt(GlobalGame.PREF_TIMES_PLAY, 0) + 1);
                     GameServicesScript.unlockAchievement();
 
             // The tunnel unlock stores 1 under the tunnel score key, so that key holds both the

@@ -40,7 +40,8 @@ public static class GameScene
 		SceneManager.Register("Game", Build);
 	}
 
-	public static void Build()
+	// ManagerAudio comes first in every scene; the first one is kept across scenes.
+	public static void BuildAudio()
 	{
 		GameObject audio = new GameObject("ManagerAudio");
 		ManagerAudio managerAudio = audio.AddComponent<ManagerAudio>();
@@ -48,6 +49,11 @@ public static class GameScene
 		managerAudio.clipsMusic = Clips("music", 5, 180f);
 		managerAudio.audioSourceMusic = audio.AddComponent<AudioSource>();
 		managerAudio.audioSourceEffect = audio.AddComponent<AudioSource>();
+	}
+
+	public static void Build()
+	{
+		BuildAudio();
 
 		GameObject manager = new GameObject("ManagerGame");
 		ManagerGame game = manager.AddComponent<ManagerGame>();

@@ -99,6 +99,7 @@ public static class GameScene
 		buttons.PanelGameOver = game.gameOverPanel;
 		buttons.PanelContinue = new GameObject("PanelContinue");
 		buttons.PanelIncent = Child(buttons.PanelContinue, "PanelIncent");
+		buttons.PanelContinue.SetActive(false);
 		buttons.buttonPause = new GameObject("ButtonPause");
 		buttons.buttonPause.AddComponent<Image>();
 

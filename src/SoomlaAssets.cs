@@ -5,7 +5,5 @@ using Soomla.Store;
 /// </summary>
 public class SoomlaAssets
 {
-	public const string NO_ADS_LIFETIME_PRODUCT_ID = "no_ads";
-
-	public static LifetimeVG NO_ADS_LTVG = new LifetimeVG("No Ads", "No more ads", NO_ADS_LIFETIME_PRODUCT_ID);
+	public static LifetimeVG NO_ADS_LTVG = new LifetimeVG("No Ads", "No more ads", "no_ads");
 }

@@ -81,8 +81,7 @@ namespace UnityEngine
 			StandIns.Reset();
 		}
 
-		private static IEnumerable<MonoBehaviour> Live() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+		private static IEnumerable<MonoBehaviour> Live() => Object.FindObjectsOfType<MonoBehaviour>();
 
 		private static void RunStarts()
 		{

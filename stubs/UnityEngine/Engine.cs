@@ -132,7 +132,7 @@ namespace UnityEngine
 		{
 			foreach (Pending i in invokes.Where(i => i.due <= now + Epsilon).OrderBy(i => i.due).ToArray())
 			{
-				if (invokes.Remove(i) && !i.owner.destroyed) Call(i.owner, i.method, null);
+				if (invokes.Remove(i)) Call(i.owner, i.method, null);
 			}
 		}
 
@@ -155,8 +155,7 @@ namespace UnityEngine
 		{
 			foreach (Pending c in routines.ToArray())
 			{
-				if (c.owner.destroyed) routines.Remove(c);
-				else if (c.frame < frame && c.due <= now + Epsilon && routines.Remove(c)) Resume(c);
+				if (c.frame < frame && c.due <= now + Epsilon && routines.Remove(c)) Resume(c);
 			}
 		}
 
@@ -201,6 +200,7 @@ namespace UnityEngine
 				objects.Remove(go);
 			}
 			invokes.RemoveAll(i => i.owner.destroyed);
+			routines.RemoveAll(r => r.owner.destroyed);
 		}
 	}
 }

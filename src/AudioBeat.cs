@@ -13,9 +13,8 @@ public class AudioBeat : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // cpm is beats per second, e.g. 110 bpm gives about 1.83, and it is used as the wait in
-        // seconds.
-        cpm = bpm / 60;
+        // cpm is the wait in seconds for one beat, e.g. 110 bpm gives about 0.55.
+        cpm = 60 / bpm;
         StartCoroutine(Spawn(cpm));
     }
 

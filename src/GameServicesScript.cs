@@ -56,8 +56,8 @@ public class GameServicesScript : MonoBehaviour {
         string ach = string.Empty;
 
         // The tunnel and club score keys also act as unlock flags, so any nonzero value here means
-        // that stage is open.
-        if (PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0) > 0)
+        // that stage is open; the club opens after the tunnel, so it is reported first.
+        if (PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0) > 0 && PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0) == 0)
         {
             ach = "ACHIEVEMENT_ID_TUNNEL_PLACEHOLDER";
         }
@@ -73,14 +73,17 @@ public class GameServicesScript : MonoBehaviour {
         {
             ach = "ACHIEVEMENT_ID_PLAY_50_PLACEHOLDER";
         }
-        else if (PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_GARAGE, 0) == 200 || PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0) == 200 || PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0) == 200)
+        else if (PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_GARAGE, 0) >= 200 || PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0) >= 200 || PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0) >= 200)
         {
             ach = "ACHIEVEMENT_ID_SCORE_200_PLACEHOLDER";
         }
 
-        // When no condition matches, ach stays empty and is still reported.
-        Social.ReportProgress(ach, 100d, (bool success) =>
+        // When no condition matches, ach stays empty and nothing is reported.
+        if (ach != string.Empty)
         {
-        });
+            Social.ReportProgress(ach, 100d, (bool success) =>
+            {
+            });
+        }
     }
 }

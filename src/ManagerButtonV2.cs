@@ -10,6 +10,8 @@ public class ManagerButtonV2 : MonoBehaviour {
 
 	public int type = 0;					//Type of button: NORMAL, EVIL, ACID, CAN, DRINK, JAGER, KNOB, SKULL, BOMB, FISH, CHICKEN, POO
 
+	private bool tapped;					//A touch and the mouse event simulated from it count once
+
 	/**
 	 * Define:
 	 * 0: Normal
@@ -92,6 +94,8 @@ public class ManagerButtonV2 : MonoBehaviour {
 	 * If in area margin heaven change negative/positive points 
 	 */ 
 	void CheckButtonPosition(){
+		if (tapped) return;
+		tapped = true;
 		// The window is everything at or below margin above the target, including below it.
 		if (transform.position.y <= targetPosition.y + GlobalGame.space_Margin_Click) {
 			switch(type){

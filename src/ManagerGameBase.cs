@@ -141,12 +141,11 @@ public class ManagerGameBase : MonoBehaviour
     }
 
     /// <summary>
-    /// The division rythm/60 is integer division, so 110 gives 1 and the interval is 1 second; any
-    /// rythm below 60 gives 0 and the division throws DivideByZeroException.
+    /// Seconds between beats at rythm beats per minute: 110 gives about 0.55 seconds.
     /// </summary>
     public void SetInterval(int rythm)
     {
-        GlobalGame.interval = 1f / (rythm/60);
+        GlobalGame.interval = 1f / (rythm/60f);
     }
     void ShowFeedBack(GlobalGame.ButtonTypes type, Vector3 posFback)
     {
@@ -380,12 +379,14 @@ public class ManagerGameBase : MonoBehaviour
                 unlockPanel.transform.FindChild("Stage").transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("UnlockPanel/unlocked_tunnel");
                 unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").transform.GetComponent<Text>().text = "THE TUNNEL";
             }
-            // Checked after the tunnel block, so a round above 400 can unlock both, with the club
-            // unlock reusing the panel as the tunnel one set it up.
+            // Checked after the tunnel block, so a round above 400 can unlock both, and the panel
+            // then shows the club.
             if (GlobalGame.max_ravers > 400 && PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0) == 0)
             {
                 PlayerPrefs.SetInt(GlobalGame.PREF_SCORE_CLUB, 1);
                 unlockPanel.SetActive(true);
+                unlockPanel.transform.FindChild("Stage").transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("UnlockPanel/unlocked_club");
+                unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").transform.GetComponent<Text>().text = "THE CLUB";
             }
         }
     }

@@ -32,9 +32,8 @@ public class SDKIncentMobusi : MonoBehaviour {
             imageOffer = cadenaDesgloce[1];
             LoadImage();
         }
-        // This overwrites the split URL with the whole received string, so urlOffer keeps the '#'
-        // parts.
-        urlOffer = url;
+        // The first field is the URL; a reply without '#' is the URL itself.
+        urlOffer = cadenaDesgloce[0];
         // An empty reply hides the offer button; any other reply shows it.
         if (urlOffer.Equals(string.Empty))
         {
@@ -62,12 +61,14 @@ public class SDKIncentMobusi : MonoBehaviour {
         yield return imageURLWWW;
         // The sprite is only replaced when a texture arrived; otherwise the previous spriteIcon
         // stays.
-        if (imageURLWWW.texture != null)
+        // Each read of WWW.texture makes a new texture, so it is read once.
+        Texture2D texture = imageURLWWW.texture;
+        if (texture != null)
         {
             spriteIcon = new Sprite();
             // Pivot (0.5, 0.5) centres the sprite; the rect covers the full texture, e.g. 128x128
             // pixels.
-            spriteIcon = Sprite.Create(imageURLWWW.texture, new Rect(0, 0, imageURLWWW.texture.width, imageURLWWW.texture.height), new Vector2(0.5f, 0.5f));
+            spriteIcon = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         }
         yield return null;
         

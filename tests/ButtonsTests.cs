@@ -51,7 +51,7 @@ public class ButtonsTests
 		Assert.Equal("Party App", DownloadButton.transform.FindChild("Name").GetComponent<Text>().text);
 		Play.Buttons.pressedButton("Download");
 		var call = AndroidJavaClass.staticCalls.Last();
-		Assert.Equal(("OpenOffer", "http://offer#http://icon.png#Party App"), (call.methodName, call.args[1]));
+		Assert.Equal(("OpenOffer", "http://offer"), (call.methodName, call.args[1]));
 		Play.Buttons.gameObject.SendMessage("OnApplicationFocus", false);
 		AssertNewRoundWithCrowd(12);
 	}

@@ -96,7 +96,7 @@ public class MediationTests
 		Engine.Step();
 		Assert.True(GameObject.Find("SDKIncentMobusi").GetComponent<SDKIncentMobusi>().botonApp.activeSelf);
 		Assert.Equal(("Party App", "http://icon.png"), (SDKIncentMobusi.nameOffer, SDKIncentMobusi.imageOffer));
-		Assert.Equal("http://offer#http://icon.png#Party App", SDKIncentMobusi.urlOffer);
+		Assert.Equal("http://offer", SDKIncentMobusi.urlOffer);
 		Assert.True(SDKIncentMobusi.spriteIcon == null);
 		MobusiIncentSDKV2.reclaimRewards("19");
 		var reclaim = AndroidJavaClass.staticCalls.Last();

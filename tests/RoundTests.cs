@@ -35,6 +35,8 @@ public class RoundTests
 	public void TempoResumesFromTheTimeKeptByAContinue()
 	{
 		ManagerGame game = Play.Start();
+		game.SetInterval(110);
+		Assert.Equal(60f / 110f, GlobalGame.interval, 3);
 		GlobalGame.TIME = 40f;
 		Engine.Run(1f);
 		Assert.InRange(game.time, 40.9f, 41.1f);
@@ -60,6 +62,8 @@ public class RoundTests
 		Play.ToFirstSpawn();
 		ManagerButtonV2 record = Object.FindObjectsOfType<ManagerButtonV2>()[0];
 		while (record.transform.position.y > record.targetPosition.y + GlobalGame.space_Margin_Click) Engine.Step();
+		record.gameObject.SendMessage("OnMouseDown");
+		// A touch also arrives as a mouse event in the same frame: it counts once.
 		record.gameObject.SendMessage("OnMouseDown");
 		Engine.Step();
 		Assert.True(record == null);
@@ -150,7 +154,7 @@ public class RoundTests
 		Assert.Equal("5", game.maxRaversText.text);
 		Assert.Equal(5, PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_GARAGE, 0));
 		Assert.Equal(("LEADERBOARD_ID_PLACEHOLDER", 5L), Social.reportedScores.Single());
-		Assert.Single(Social.reportedProgress);
+		Assert.Empty(Social.reportedProgress);
 		Assert.DoesNotContain(MobusiAdSDK.calls, c => c.Contains("showMobusiAd"));
 		Engine.Run(2.6f);
 		Assert.Contains(MobusiAdSDK.calls, c => c.Contains("showMobusiAd"));
@@ -186,8 +190,8 @@ public class RoundTests
 		Assert.Equal(peak > 150, game.unlockPanel.activeSelf);
 		if (tunnel == 1)
 		{
-			Assert.Equal("unlocked_tunnel", game.unlockPanel.transform.FindChild("Stage").GetComponent<Image>().sprite.name);
-			Assert.Equal("THE TUNNEL", game.unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").GetComponent<Text>().text);
+			Assert.Equal(club == 1 ? "unlocked_club" : "unlocked_tunnel", game.unlockPanel.transform.FindChild("Stage").GetComponent<Image>().sprite.name);
+			Assert.Equal(club == 1 ? "THE CLUB" : "THE TUNNEL", game.unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").GetComponent<Text>().text);
 		}
 	}
 

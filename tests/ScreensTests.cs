@@ -134,12 +134,12 @@ public class ScreensTests
 	}
 
 	[Theory]
-	[InlineData(1, 1, 10, 200, "ACHIEVEMENT_ID_TUNNEL_PLACEHOLDER")]
-	[InlineData(0, 1, 10, 200, "ACHIEVEMENT_ID_CLUB_PLACEHOLDER")]
+	[InlineData(1, 0, 10, 200, "ACHIEVEMENT_ID_TUNNEL_PLACEHOLDER")]
+	[InlineData(1, 1, 10, 200, "ACHIEVEMENT_ID_CLUB_PLACEHOLDER")]
 	[InlineData(0, 0, 10, 200, "ACHIEVEMENT_ID_PLAY_10_PLACEHOLDER")]
 	[InlineData(0, 0, 50, 200, "ACHIEVEMENT_ID_PLAY_50_PLACEHOLDER")]
-	[InlineData(0, 0, 11, 200, "ACHIEVEMENT_ID_SCORE_200_PLACEHOLDER")]
-	[InlineData(0, 0, 11, 199, "")]
+	[InlineData(0, 0, 11, 250, "ACHIEVEMENT_ID_SCORE_200_PLACEHOLDER")]
+	[InlineData(0, 0, 11, 199, null)]
 	public void OnlyTheFirstMatchingAchievementIsReported(int tunnel, int club, int played, int garage, string achievement)
 	{
 		Play.Reset();
@@ -148,7 +148,7 @@ public class ScreensTests
 		PlayerPrefs.SetInt(GlobalGame.PREF_TIMES_PLAY, played);
 		PlayerPrefs.SetInt(GlobalGame.PREF_SCORE_GARAGE, garage);
 		GameServicesScript.unlockAchievement();
-		Assert.Equal((achievement, 100d), Social.reportedProgress.Single());
+		Assert.Equal(achievement == null ? new (string, double)[0] : new[] { (achievement, 100d) }, Social.reportedProgress);
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public static class GameScene
 			feedback.AddComponent<SpriteRenderer>();
 			Resources.Register("Game/Prefab/" + name, feedback);
 		}
-		foreach (string name in GlobalGame.CRES_NAMES)
+		foreach (string name in GlobalGame.CREW_NAMES)
 		{
 			GameObject crew = new GameObject(name) { tag = "Crew" };
 			crew.AddComponent<CrewMember>();

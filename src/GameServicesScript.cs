@@ -8,7 +8,7 @@ using GooglePlayGames;
 /// </summary>
 public class GameServicesScript : MonoBehaviour {
 
-    private static string leaderBoradID="LEADERBOARD_ID_PLACEHOLDER";
+    private static string leaderBoardID="LEADERBOARD_ID_PLACEHOLDER";
 
 	public static void login()
     {
@@ -34,14 +34,14 @@ public class GameServicesScript : MonoBehaviour {
 
     public static void submitScore(int score)
     {
-        Social.ReportScore(score, leaderBoradID, (bool success) =>
+        Social.ReportScore(score, leaderBoardID, (bool success) =>
         {
         });
     }
 
     public static void showLeaderBoard()
     {
-        PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderBoradID);
+        PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderBoardID);
     }
 
     public static void showAchievements()

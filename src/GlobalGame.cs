@@ -54,7 +54,7 @@ public class GlobalGame : MonoBehaviour {
 	public static string PREF_SCORE_CLUB = "PREF_SCORE_CLUB";
 	public static string PREF_TIMES_PLAY = "PlayedTimes";
 
-	public static string[] CRES_NAMES = {"alex", "bald", "enri", "hect", "pivon", "punk", "raverA", "raverB", "raverC", "raverD", "raverE", "raverF", "raverG", "raverH", "raverI", "raverJ" };
+	public static string[] CREW_NAMES = {"alex", "bald", "enri", "hect", "pivon", "punk", "raverA", "raverB", "raverC", "raverD", "raverE", "raverF", "raverG", "raverH", "raverI", "raverJ" };
 
 	public static string[] BUTTON_TYPES ={"NORMAL", "EVIL", "ACID", "CAN", "DRINK", "JAGER", "KNOB", "SKULL", "BOMB", "FISH", "CHICKEN", "POO"};
 

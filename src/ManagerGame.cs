@@ -11,7 +11,7 @@ public class ManagerGame : ManagerGameBase
 	private float startTime;
 
 	int stepsGarage = 0;
-	int[] fistsSteps = new int[] { 1, 15, 2, 1, 3 };
+	int[] firstSteps = new int[] { 1, 15, 2, 1, 3 };
 
 	int probAcid;
 	int probCan;
@@ -155,9 +155,9 @@ public class ManagerGame : ManagerGameBase
 
 		// On level 0 the first five spawns follow a fixed sequence instead of a random pick, so a
 		// new player sees left, evil, left, right and right items first.
-		if (stepsGarage < fistsSteps.Length && GlobalGame.level == 0)
+		if (stepsGarage < firstSteps.Length && GlobalGame.level == 0)
 		{
-			cur = fistsSteps[stepsGarage];
+			cur = firstSteps[stepsGarage];
 			stepsGarage++;
 		}
 

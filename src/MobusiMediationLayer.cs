@@ -53,14 +53,14 @@ public class MobusiMediationLayer : MonoBehaviour
 		form.AddField("getConfig","1");
 		form.AddField("appId",app_ID);
 		WWW w = new WWW(MOBUSI_MEDIATION_URL,form);
-		StartCoroutine(WaitForRequestGetSDSK(w));
+		StartCoroutine(WaitForRequestGetSDKs(w));
 	}
 		
 	/// <summary>
 	/// Falls back to a fixed list of every network when the request errors, so the networks still
 	/// start offline.
 	/// </summary>
-	IEnumerator WaitForRequestGetSDSK(WWW www)
+	IEnumerator WaitForRequestGetSDKs(WWW www)
 	{
 		yield return www;
 		
@@ -130,7 +130,7 @@ public class MobusiMediationLayer : MonoBehaviour
 						AdColony.Configure("version:1.0,store:google", MobusiMediationLayerConstants.ANDROID_SDK_ADCOLONY_APP_ID, new string[]{MobusiMediationLayerConstants.ANDROID_SDK_ADCOLONY_VIDEO_ID,MobusiMediationLayerConstants.ANDROID_SDK_ADCOLONY_INCENTIVIZED_ID});
 						break;
 
-					case MobusiMediationLayerConstants.JSON_AD_VUNLGE:
+					case MobusiMediationLayerConstants.JSON_AD_VUNGLE:
 						Vungle.init(MobusiMediationLayerConstants.ANDROID_SDK_VUNGLE_APP_ID, MobusiMediationLayerConstants.IOS_SDK_VUNGLE_APP_ID);
 						// Vungle has no per-call availability check here; this flag is set once an
 						// ad is cached and is never cleared, so Show tests only this.
@@ -305,7 +305,7 @@ public class MobusiMediationLayer : MonoBehaviour
 		return loggable;
 	}
 
-	public bool IsInitiliazed()
+	public bool IsInitialized()
 	{
 		return initializedSDKGang && initializedMediation;
 	}
@@ -460,7 +460,7 @@ public class MobusiMediationLayer : MonoBehaviour
 				case MobusiMediationLayerConstants.JSON_AD_MOBUSIADS:
 					if(val.Contains(MobusiMediationLayerConstants.TYPE_BANNER))
 					{
-						MobusiAdSDK.LoadAd(MobusiMediationLayerConstants.ANDROID_SDK_MOBUSIADS_BANNER_ZONE_ID, MobusiMediationLayerConstants.MOBUSIADS_ANDROID_BANNER_POSITON);
+						MobusiAdSDK.LoadAd(MobusiMediationLayerConstants.ANDROID_SDK_MOBUSIADS_BANNER_ZONE_ID, MobusiMediationLayerConstants.MOBUSIADS_ANDROID_BANNER_POSITION);
 						return true;
 					}
 					else if (val.Contains (MobusiMediationLayerConstants.TYPE_INTERSTITIAL))
@@ -523,7 +523,7 @@ public class MobusiMediationLayer : MonoBehaviour
 					DebugLog ("MobusiMediationLayer: UnityAds not available");
 					break;
 
-				case MobusiMediationLayerConstants.JSON_AD_VUNLGE:
+				case MobusiMediationLayerConstants.JSON_AD_VUNGLE:
 					if(adsAvailableVungle)
 					{
 						if(val.Contains(MobusiMediationLayerConstants.TYPE_VIDEO))

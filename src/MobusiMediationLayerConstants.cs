@@ -23,8 +23,8 @@ public class MobusiMediationLayerConstants
 	public static string ANDROID_SDK_ADMOB_INTERSTITIAL			= "YOUR_ANDROID_ADMOB_INTERSTITIAL_UNIT_ID";
 
 	//POSICION BANNER MOBUSIADS
-	public const int MOBUSIADS_ANDROID_BANNER_POSITON 			= 5;
-	public const int MOBUSIADS_IOS_BANNER_POSITON 				= 5;
+	public const int MOBUSIADS_ANDROID_BANNER_POSITION 			= 5;
+	public const int MOBUSIADS_IOS_BANNER_POSITION 				= 5;
 
 	//---------------------------
 	//APP ID DE LAS REDES
@@ -56,7 +56,7 @@ public class MobusiMediationLayerConstants
 	public const string JSON_AD_ADMOB = "admob";
 	public const string JSON_AD_MOBUSIADS = "mobusiads";
 	public const string JSON_AD_UNITYADS = "unityads";
-	public const string JSON_AD_VUNLGE = "vungle";
+	public const string JSON_AD_VUNGLE = "vungle";
 	/// <summary>
 	/// Second digit of an ad table value. For example "51" is weight 5, type interstitial.
 	/// </summary>

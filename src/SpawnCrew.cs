@@ -24,7 +24,7 @@ public class SpawnCrew : MonoBehaviour
 
 	public void Spawn()
 	{
-		string crewName = GlobalGame.CRES_NAMES[Random.Range(0, GlobalGame.CRES_NAMES.Length)];
+		string crewName = GlobalGame.CREW_NAMES[Random.Range(0, GlobalGame.CREW_NAMES.Length)];
 		GameObject crew = (GameObject)Instantiate(Resources.Load("Game/Prefab/Crew/" + crewName), posRaverOut, Quaternion.identity);
 		crew.GetComponent<CrewMember>().finalPosition = new Vector3(Random.Range(posRaver2.x, posRaver1.x), Random.Range(posRaver1.y, posRaver2.y), posRaverOut.z);
 	}

@@ -81,7 +81,7 @@ public class MediationTests
 		mediation.SendMessage("ParseSDKJSON", json);
 		mediation.SendMessage("ParseMediationJSON", json);
 		Assert.False(raised);
-		Assert.False(layer.IsInitiliazed());
+		Assert.False(layer.IsInitialized());
 		Assert.Empty(Vungle.calls);
 		Assert.Empty(InterstitialAd.calls);
 	}

@@ -71,7 +71,7 @@ public class MobusiMediationLayer : MonoBehaviour
 		}
 		else
 		{//FAKE
-			ParseSDKJSON("{\"status\":\"ok\",\"data\":[\"UnityAds\",\"AdColony\",\"MobusiAds\",\"Vungle\",\"AdMob\"]}");
+			ParseSDKJSON(MobusiMediationLayerConstants.MEDIATION_FAKE_SDKS);
 		}
 	}
 
@@ -239,19 +239,19 @@ public class MobusiMediationLayer : MonoBehaviour
 		}
 		else if(fakeType==MobusiMediationLayerConstants.MEDIATION_FAKE_BANNER)
 		{
-			ParseMediationJSON("{\"status\":\"ok\",\"ads\":[{\"MobusiAds\":\"50\"},{\"AdMob\":\"50\"}]}"); //FAKE BANNER
+			ParseMediationJSON(MobusiMediationLayerConstants.MEDIATION_FAKE_ADS_BANNER);
 		}
 		else if(fakeType==MobusiMediationLayerConstants.MEDIATION_FAKE_INTERSTITIAL)
 		{
-			ParseMediationJSON("{\"status\":\"ok\",\"ads\":[{\"MobusiAds\":\"51\"},{\"AdMob\":\"51\"}]}"); //FAKE INTERSTITIAL
+			ParseMediationJSON(MobusiMediationLayerConstants.MEDIATION_FAKE_ADS_INTERSTITIAL);
 		}
 		else if(fakeType==MobusiMediationLayerConstants.MEDIATION_FAKE_VIDEO_INCENT)
 		{
-			ParseMediationJSON("{\"status\":\"ok\",\"ads\":[{\"UnityAds\":\"32\"},{\"AdColony\":\"42\"},{\"Vungle\":\"32\"}]}"); //FAKE INCENTIVIZED
+			ParseMediationJSON(MobusiMediationLayerConstants.MEDIATION_FAKE_ADS_VIDEO_INCENT);
 		}
 		else if(fakeType==MobusiMediationLayerConstants.MEDIATION_FAKE_VIDEO)
 		{
-			ParseMediationJSON("{\"status\":\"ok\",\"ads\":[{\"UnityAds\":\"33\"},{\"AdColony\":\"43\"},{\"Vungle\":\"33\"}]}"); //FAKE VIDEO
+			ParseMediationJSON(MobusiMediationLayerConstants.MEDIATION_FAKE_ADS_VIDEO);
 		}
 	}
 	

@@ -13,9 +13,7 @@ public class DjRotate : MonoBehaviour
         int scoreGarage = PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_GARAGE, 0);
         int scoreTunnel = PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0);
         int scoreClub = PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0);
-        // The unlock hints rely on 150 and 400, the same thresholds used at game over; change them
-        // together.
-        textLevels.GetComponent<Text>().text = "Garage: " + scoreGarage + " ravers \n\nTunnel: " + (scoreTunnel > 0 ? "" + scoreTunnel + " ravers" : "Reach " + 150 + " ravers") + "\n" + (scoreTunnel > 0 ? "" : "in Garage to unlock ") + "\nClub: " + (scoreClub > 0 ? "" + scoreClub + " ravers" : "Reach " + 400 + " ravers") + "\n" + (scoreClub > 0 ? "" : "in Tunnel to unlock ");
+        textLevels.GetComponent<Text>().text = "Garage: " + scoreGarage + " ravers \n\nTunnel: " + (scoreTunnel > 0 ? "" + scoreTunnel + " ravers" : "Reach " + GlobalGame.RAVERS_TUNNEL + " ravers") + "\n" + (scoreTunnel > 0 ? "" : "in Garage to unlock ") + "\nClub: " + (scoreClub > 0 ? "" + scoreClub + " ravers" : "Reach " + GlobalGame.RAVERS_CLUB + " ravers") + "\n" + (scoreClub > 0 ? "" : "in Tunnel to unlock ");
         ShowFile();
     }
 
@@ -25,7 +23,7 @@ public class DjRotate : MonoBehaviour
         int scoreTunnel = PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0);
         int scoreClub = PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0);
         // Rebuilt every frame so the records reflect prefs written while this screen is open.
-        textLevels.GetComponent<Text>().text = "Garage: " + scoreGarage + " ravers\nTunnel: " + (scoreTunnel > 0 ? "" + scoreTunnel + " ravers" : "Reach " + 150 + " ravers") + "\n" + (scoreTunnel > 0 ? "" : "in Garage to unlock \n") + "Club: " + (scoreClub > 0 ? "" + scoreClub + " ravers" : "Reach " + 400 + " ravers") + "\n" + (scoreClub > 0 ? "" : "in Tunnel to unlock ");
+        textLevels.GetComponent<Text>().text = "Garage: " + scoreGarage + " ravers\nTunnel: " + (scoreTunnel > 0 ? "" + scoreTunnel + " ravers" : "Reach " + GlobalGame.RAVERS_TUNNEL + " ravers") + "\n" + (scoreTunnel > 0 ? "" : "in Garage to unlock \n") + "Club: " + (scoreClub > 0 ? "" + scoreClub + " ravers" : "Reach " + GlobalGame.RAVERS_CLUB + " ravers") + "\n" + (scoreClub > 0 ? "" : "in Tunnel to unlock ");
     }
     private void AnimateOut()
     {

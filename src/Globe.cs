@@ -24,8 +24,7 @@ public class Globe : MonoBehaviour
             numRand = Random.Range(0, wordsRed.Length);
             transform.FindChild("Text").GetComponent<Text>().text = wordsRed[numRand];
         }
-        // Removes itself after four seconds, the same value as GlobalGame.TIME_GLOBE_DESTROY.
-        Destroy(gameObject, 4);
+        Destroy(gameObject, GlobalGame.TIME_GLOBE_DESTROY);
     }
 
 	// when this destroy we need to warrant that no ones give to it wrong

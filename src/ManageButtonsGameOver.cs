@@ -42,9 +42,9 @@ public class ManageButtonsGameOver : MonoBehaviour {
             case "Continue":
                 mobusiMediationLayer = GameObject.Find("Mediation").GetComponent<MobusiMediationLayer>();
                 mobusiMediationLayer.DestroyBanners();
-                mobusiMediationLayer.GetMediation("19", MobusiMediationLayerConstants.MEDIATION_FAKE_VIDEO_INCENT);
-                PanelIncent.transform.FindChild("Btn_Download").FindChild("Image").transform.GetComponent<Image>().sprite = SDKIncentMobusi.spriteIcon;
-                PanelIncent.transform.FindChild("Btn_Download").FindChild("Name").transform.GetComponent<Text>().text = SDKIncentMobusi.nameOffer;
+                mobusiMediationLayer.GetMediation(GlobalGame.ZONE_INCENT, MobusiMediationLayerConstants.MEDIATION_FAKE_VIDEO_INCENT);
+                PanelIncent.transform.FindChild("Btn_Download").FindChild("Image").GetComponent<Image>().sprite = SDKIncentMobusi.spriteIcon;
+                PanelIncent.transform.FindChild("Btn_Download").FindChild("Name").GetComponent<Text>().text = SDKIncentMobusi.nameOffer;
                 ManagerAudio.instance.PlayEffect(5);
                 PanelContinue.SetActive (true);
                 break;

@@ -36,7 +36,7 @@ public class ManagerGameBase : MonoBehaviour
     /// <summary>
     /// Candidate local x offsets for the DJ object; one is picked at random on each successful hit.
     /// </summary>
-    private float[] DJ_OBJECT_POSITION = new float[(3)] { -0.06f, 0, 0.06f };
+    private float[] DJ_OBJECT_POSITION = new float[] { -0.06f, 0, 0.06f };
     public Image leftLight, rightLight;
     protected void Start()
     {
@@ -81,7 +81,7 @@ public class ManagerGameBase : MonoBehaviour
         djObjectAnimator = djObject.GetComponentInChildren<Animator>();
         GetComponent<GUIText>().text = GlobalGame.COUNT_DOWN.ToString();
 
-        SetInterval(110);
+        SetInterval(GlobalGame.BPM);
         // A level outside 0 to 2 leaves prefs_max_ravers null and the default backgrounds in
         // place.
         switch (GlobalGame.level)
@@ -110,11 +110,11 @@ public class ManagerGameBase : MonoBehaviour
     private MobusiMediationLayer mobusiMediationLayer;
     private string prefs_max_ravers;
     /// <summary>
-    /// Once the mediation SDK is ready, zone "18" is requested; OnMediationAdsInit shows it only
+    /// Once the mediation SDK is ready, zone GlobalGame.ZONE_GAME is requested; OnMediationAdsInit shows it only
     /// when no purchase is recorded.
     /// </summary>
     void OnMediationSDKInit(bool initialized) {
-        mobusiMediationLayer.GetMediation("18", 1);
+        mobusiMediationLayer.GetMediation(GlobalGame.ZONE_GAME, MobusiMediationLayerConstants.MEDIATION_FAKE_BANNER);
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ public class ManagerGameBase : MonoBehaviour
     /// </summary>
     void OnMediationAdsInit(bool initialized, string zone_id) {
         if (PlayerPrefs.GetInt("Purchased", 0) == 0) {
-            if (zone_id.Equals("18") || zone_id.Equals("27")) {
+            if (zone_id.Equals(GlobalGame.ZONE_GAME) || zone_id.Equals(GlobalGame.ZONE_GAMEOVER)) {
                 mobusiMediationLayer.Show();
             }
         }
@@ -297,11 +297,11 @@ public class ManagerGameBase : MonoBehaviour
             // Every third hit that adds ravers shows a positive globe over a random crew member,
             // if one exists.
             raversToGreenGlobe++;
-            if(raversToGreenGlobe == 3)
+            if(raversToGreenGlobe == GlobalGame.raver_green_globe)
             {
                 raversToGreenGlobe = 0;
                 GameObject[] crews = GameObject.FindGameObjectsWithTag("Crew");
-                if(crews.Length > 0) StartCoroutine(spawnCrew.ShowGlobe(0.1f, crews[Random.Range(0, crews.Length)], true, 1.5f));
+                if(crews.Length > 0) StartCoroutine(spawnCrew.ShowGlobe(GlobalGame.TIME_LAPSE, crews[Random.Range(0, crews.Length)], true, GlobalGame.pos_globe_firstLine));
             }
         }
 
@@ -342,7 +342,7 @@ public class ManagerGameBase : MonoBehaviour
             lifes[GlobalGame.LIFE - 1 >= 0 ? GlobalGame.LIFE - 1 : 0].SetActive(false);
             GlobalGame.LIFE--;
             GameObject[] crews = GameObject.FindGameObjectsWithTag("Crew");
-            if (crews.Length > 0) StartCoroutine(spawnCrew.ShowGlobe(0.1f, crews[Random.Range(0, crews.Length)], false, 1.5f));
+            if (crews.Length > 0) StartCoroutine(spawnCrew.ShowGlobe(GlobalGame.TIME_LAPSE, crews[Random.Range(0, crews.Length)], false, GlobalGame.pos_globe_firstLine));
         }
 
         // The panel's active state guards game over, so the save, score post and ad run once per
@@ -372,21 +372,21 @@ public class ManagerGameBase : MonoBehaviour
 
             // The tunnel unlock stores 1 under the tunnel score key, so that key holds both the
             // unlock flag and later the tunnel best; any nonzero value counts as unlocked.
-            if(GlobalGame.max_ravers > 150 && PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0) == 0)
+            if(GlobalGame.max_ravers > GlobalGame.RAVERS_TUNNEL && PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_TUNNEL, 0) == 0)
             {
                 unlockPanel.SetActive(true);
                 PlayerPrefs.SetInt(GlobalGame.PREF_SCORE_TUNNEL, 1);
-                unlockPanel.transform.FindChild("Stage").transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("UnlockPanel/unlocked_tunnel");
-                unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").transform.GetComponent<Text>().text = "THE TUNNEL";
+                unlockPanel.transform.FindChild("Stage").GetComponent<Image>().sprite = Resources.Load<Sprite>("UnlockPanel/unlocked_tunnel");
+                unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").GetComponent<Text>().text = "THE TUNNEL";
             }
             // Checked after the tunnel block, so a round above 400 can unlock both, and the panel
             // then shows the club.
-            if (GlobalGame.max_ravers > 400 && PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0) == 0)
+            if (GlobalGame.max_ravers > GlobalGame.RAVERS_CLUB && PlayerPrefs.GetInt(GlobalGame.PREF_SCORE_CLUB, 0) == 0)
             {
                 PlayerPrefs.SetInt(GlobalGame.PREF_SCORE_CLUB, 1);
                 unlockPanel.SetActive(true);
-                unlockPanel.transform.FindChild("Stage").transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("UnlockPanel/unlocked_club");
-                unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").transform.GetComponent<Text>().text = "THE CLUB";
+                unlockPanel.transform.FindChild("Stage").GetComponent<Image>().sprite = Resources.Load<Sprite>("UnlockPanel/unlocked_club");
+                unlockPanel.transform.FindChild("Btn_Yeah").FindChild("StageName").GetComponent<Text>().text = "THE CLUB";
             }
         }
     }
@@ -405,6 +405,6 @@ public class ManagerGameBase : MonoBehaviour
     /// the interstitial.
     /// </summary>
     void ShowInterstitial() {
-        mobusiMediationLayer.GetMediation("27", 0);
+        mobusiMediationLayer.GetMediation(GlobalGame.ZONE_GAMEOVER, MobusiMediationLayerConstants.MEDIATION_FAKE_INTERSTITIAL);
     }
 }

@@ -27,13 +27,13 @@ public class SDKIncentMobusi : MonoBehaviour {
         // loaded.
         if (cadenaDesgloce.Length > 2)
         {
-            urlOffer = cadenaDesgloce[0];
-            nameOffer = cadenaDesgloce[2];
-            imageOffer = cadenaDesgloce[1];
+            urlOffer = cadenaDesgloce[(int)DataPos.URL];
+            nameOffer = cadenaDesgloce[(int)DataPos.NAME];
+            imageOffer = cadenaDesgloce[(int)DataPos.IMAGE];
             LoadImage();
         }
         // The first field is the URL; a reply without '#' is the URL itself.
-        urlOffer = cadenaDesgloce[0];
+        urlOffer = cadenaDesgloce[(int)DataPos.URL];
         // An empty reply hides the offer button; any other reply shows it.
         if (urlOffer.Equals(string.Empty))
         {
@@ -56,8 +56,7 @@ public class SDKIncentMobusi : MonoBehaviour {
 
     IEnumerator RealLoadImage()
     {
-        string url = imageOffer;
-        WWW imageURLWWW = new WWW(url);
+        WWW imageURLWWW = new WWW(imageOffer);
         yield return imageURLWWW;
         // The sprite is only replaced when a texture arrived; otherwise the previous spriteIcon
         // stays.
@@ -65,7 +64,6 @@ public class SDKIncentMobusi : MonoBehaviour {
         Texture2D texture = imageURLWWW.texture;
         if (texture != null)
         {
-            spriteIcon = new Sprite();
             // Pivot (0.5, 0.5) centres the sprite; the rect covers the full texture, e.g. 128x128
             // pixels.
             spriteIcon = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));

@@ -334,7 +334,7 @@ public class ManagerGame : ManagerGameBase
 	}
 		
 	void FixedUpdate() {		
-		float velocity = 110f;
+		float velocity = GlobalGame.BPM;
 
 		// A negative GlobalGame.TIME means no carried-over offset; otherwise it is added so the
 		// tempo curve resumes from that point instead of from zero.
@@ -349,7 +349,7 @@ public class ManagerGame : ManagerGameBase
 
 		// Tempo in items per minute, by difficulty. Under 30 s it grows with time squared: at time
 		// 10 on level 0, 10*10/25+40 = 44. Past 30 s it grows linearly; at exactly 30 neither
-		// branch runs and velocity stays at its initial 110.
+		// branch runs and velocity stays at its initial GlobalGame.BPM.
 		switch (GlobalGame.level) {
 			case 0:
 				if (time < 30) {

@@ -141,11 +141,11 @@ public class ManagerGameBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Seconds between beats at rythm beats per minute: 110 gives about 0.55 seconds.
+    /// Seconds between beats at rhythm beats per minute: 110 gives about 0.55 seconds.
     /// </summary>
-    public void SetInterval(int rythm)
+    public void SetInterval(int rhythm)
     {
-        GlobalGame.interval = 1f / (rythm/60f);
+        GlobalGame.interval = 1f / (rhythm/60f);
     }
     void ShowFeedBack(GlobalGame.ButtonTypes type, Vector3 posFback)
     {

@@ -110,8 +110,8 @@ public class ManagerGameBase : MonoBehaviour
     private MobusiMediationLayer mobusiMediationLayer;
     private string prefs_max_ravers;
     /// <summary>
-    /// Once the mediation SDK is ready, zone GlobalGame.ZONE_GAME is requested; OnMediationAdsInit shows it only
-    /// when no purchase is recorded.
+    /// Once the mediation SDK is ready, zone GlobalGame.ZONE_GAME is requested; OnMediationAdsInit
+    /// shows it only when no purchase is recorded.
     /// </summary>
     void OnMediationSDKInit(bool initialized) {
         mobusiMediationLayer.GetMediation(GlobalGame.ZONE_GAME, MobusiMediationLayerConstants.MEDIATION_FAKE_BANNER);

@@ -27,7 +27,6 @@ public class SDKIncentMobusi : MonoBehaviour {
         // loaded.
         if (cadenaDesgloce.Length > 2)
         {
-            urlOffer = cadenaDesgloce[(int)DataPos.URL];
             nameOffer = cadenaDesgloce[(int)DataPos.NAME];
             imageOffer = cadenaDesgloce[(int)DataPos.IMAGE];
             LoadImage();
